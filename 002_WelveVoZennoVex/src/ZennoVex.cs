@@ -178,8 +178,10 @@ namespace WelveVo.ZennoVex {
                         // either source counts as missing when it returns null or has zero length.
                         if (fstreamBlipStrm is null || fstreamBlipStrm.Length <= 0) {
                             //not embedded resource, so look'y'er-self
+                            fstreamBlipStrm?.Dispose();
                             fstreamBlipStrm = iGetResource.GetFileStream(wavName);
                             if (fstreamBlipStrm is null || fstreamBlipStrm.Length <= 0) {
+                                fstreamBlipStrm?.Dispose();
                                 wavBytes = [];
                                 wavExists = false;
                                 FreeHandle();
@@ -188,8 +190,10 @@ namespace WelveVo.ZennoVex {
                         }
                         // The length is cast to int, so a source of 2 GB or more cannot be read
                         // into one array.
-                        wavBytes = new byte[(int)fstreamBlipStrm.Length];
-                        _ = fstreamBlipStrm.Read(wavBytes, 0, (int)fstreamBlipStrm.Length);
+                        using (fstreamBlipStrm) {
+                            wavBytes = new byte[(int)fstreamBlipStrm.Length];
+                            _ = fstreamBlipStrm.Read(wavBytes, 0, (int)fstreamBlipStrm.Length);
+                        }
                         if (wavBytes.Length <= 0) {
                             wavBytes = [];
                             wavExists = false;
@@ -232,8 +236,7 @@ namespace WelveVo.ZennoVex {
     }
 
     internal class iGetResource {
-        /// <returns>a Stream not associated with a disposable variable, which is a problem, 
-        /// as it is expected that the stream would typically be read from a local use variable</returns>
+        /// <returns>a Stream that the caller disposes once it is read</returns>
         internal static Stream ExtractEmbeddedResource_Stream(string ResourceName) {
             string stringToFind = ResourceName.ToLower();
             Stream returnStream = null;
@@ -258,8 +261,7 @@ namespace WelveVo.ZennoVex {
             return returnStream;
         }
 
-        /// <returns>a Stream not associated with a disposable variable, which is a problem, 
-        /// as it is expected that the stream would typically be read from a local use variable</returns>
+        /// <returns>a Stream that the caller disposes once it is read</returns>
         internal static Stream GetFileStream(string fileName) {
             if (FileExists(fileName))
                 return new FileStream(fileName, FileMode.Open, FileAccess.Read);

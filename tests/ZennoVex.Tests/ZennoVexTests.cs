@@ -90,6 +90,8 @@ namespace WelveVo.ZennoVex.Tests {
                 Assert.False(ZennoVex.Play(path, false, false));
                 File.Copy(WhinnyPath, path);
                 Assert.True(ZennoVex.Play(path, false, false));
+                File.Copy(WhinnyPath, path, true);  // fails while the played file is still open
+                Assert.True(ZennoVex.Play(path, false, false));
             }
             finally {
                 File.Delete(path);
