@@ -173,15 +173,15 @@ namespace WelveVo.ZennoVex {
                 if (wavExists) {
                     if (wavBytes.Length <= 0) {
                         //read sound from embedded resource or file
-                        Stream fstreamBlipStrm = iGetResource.ExtractEmbeddedResource_Stream(wavName);
+                        Stream wavStream = iGetResource.ExtractEmbeddedResource_Stream(wavName);
                         // A resource name is tried first, then the same name as a file path;
                         // either source counts as missing when it returns null or has zero length.
-                        if (fstreamBlipStrm is null || fstreamBlipStrm.Length <= 0) {
+                        if (wavStream is null || wavStream.Length <= 0) {
                             //not embedded resource, so look'y'er-self
-                            fstreamBlipStrm?.Dispose();
-                            fstreamBlipStrm = iGetResource.GetFileStream(wavName);
-                            if (fstreamBlipStrm is null || fstreamBlipStrm.Length <= 0) {
-                                fstreamBlipStrm?.Dispose();
+                            wavStream?.Dispose();
+                            wavStream = iGetResource.GetFileStream(wavName);
+                            if (wavStream is null || wavStream.Length <= 0) {
+                                wavStream?.Dispose();
                                 wavBytes = [];
                                 wavExists = false;
                                 FreeHandle();
@@ -190,9 +190,9 @@ namespace WelveVo.ZennoVex {
                         }
                         // The length is cast to int, so a source of 2 GB or more cannot be read
                         // into one array.
-                        using (fstreamBlipStrm) {
-                            wavBytes = new byte[(int)fstreamBlipStrm.Length];
-                            _ = fstreamBlipStrm.Read(wavBytes, 0, (int)fstreamBlipStrm.Length);
+                        using (wavStream) {
+                            wavBytes = new byte[(int)wavStream.Length];
+                            _ = wavStream.Read(wavBytes, 0, (int)wavStream.Length);
                         }
                         if (wavBytes.Length <= 0) {
                             wavBytes = [];
