@@ -229,7 +229,7 @@ namespace WelveVo.ZennoVex {
         /// </summary>
         private static void FreeHandle() {
             if (gcHandle.IsAllocated) {
-                PlaySound((byte[])null, IntPtr.Zero, 0);
+                PlaySound(null, IntPtr.Zero, 0);
                 gcHandle.Free();
             }
         }
